@@ -73,6 +73,7 @@ namespace GeradorCertificadoCIS
             // the file or its folder changes this name.
             reportViewer.LocalReport.ReportEmbeddedResource = "GeradorCertificadoCIS.Reports.rptCertificadoCIS.rdlc";
 
+            reportViewer.SetPageSettings(SetMargins(reportViewer.GetPageSettings(), marginLeft, marginTop));
             reportViewer.Refresh();
         }
 
@@ -96,6 +97,7 @@ namespace GeradorCertificadoCIS
             // The rendering warnings and output details are discarded. Only the PDF bytes are
             // returned.
             bytes = reportViewer.LocalReport.Render("PDF", formato, out mimeType, out encoding, out filenameExtension, out streamids, out warnings);
+            reportViewer.Dispose();
 
             return bytes;
         }

@@ -1,6 +1,7 @@
-// Stand-in for Microsoft's ReportViewer, which no registry serves: Render writes its input as text.
+// Stand-in for Microsoft's ReportViewer: Render writes its input as text.
 using System.Collections;
 using System.Collections.Generic;
+using System.Drawing.Printing;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -12,7 +13,19 @@ namespace Microsoft.Reporting.WinForms
 {
     public class ReportViewer : Control
     {
+        private PageSettings pagina = new PageSettings();
+
         public LocalReport LocalReport { get; } = new LocalReport();
+
+        public PageSettings GetPageSettings()
+        {
+            return pagina;
+        }
+
+        public void SetPageSettings(PageSettings pageSettings)
+        {
+            pagina = pageSettings;
+        }
     }
 
     public class ReportDataSource

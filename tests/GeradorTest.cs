@@ -16,8 +16,9 @@ public class GeradorTest
         Gerador gerador = new Gerador();
         ReportViewer reportViewer = new ReportViewer();
         gerador.GerarCertificadoCIS(reportViewer, new EntradaCertificadoCIS { FotosVeiculo = new List<FotoLinha> { new FotoLinha() } }, 10, 10);
-        gerador.GerarCertificadoCIS(reportViewer, new EntradaCertificadoCIS(), 10, 10);
+        gerador.GerarCertificadoCIS(reportViewer, new EntradaCertificadoCIS(), 10, 5);
 
+        Assert.Contains("Left=40 Right=0 Top=20", reportViewer.GetPageSettings().ToString());
         Assert.Equal(new[] { "bdsCertificadoCIS 1", "bdsFotos 0", "bdsFotosTripla 0" }, reportViewer.LocalReport.DataSources.Select(d => d.Name + " " + ((BindingSource)d.Value).Count));
     }
 
