@@ -106,9 +106,9 @@ namespace GeradorCertificadoCIS
         {
             settings.Margins = new Margins
             {
-                Left = int.Parse(Math.Round(marginLeft / .25).ToString()),
+                Left = (int)Math.Round(marginLeft / .25),
                 Right = 0,
-                Top = int.Parse(Math.Round(marginTop / .25).ToString()),
+                Top = (int)Math.Round(marginTop / .25),
                 Bottom = 0
             };
 
