@@ -89,14 +89,13 @@ namespace GeradorCertificadoCIS
 
             GerarCertificadoCIS(reportViewer, entrada, margemEsquerda, margemTopo);
 
-            byte[] bytes;
             // Margins use the invariant culture so the decimal separator is always a dot. For
             // example, 12.5 gives "12.5mm", never "12,5mm".
             string formato = "<DeviceInfo> <OutputFormat>PDF</OutputFormat> <PageWidth>21cm</PageWidth> <PageHeight>29.7cm</PageHeight> <MarginTop>" + margemTopo.ToString(CultureInfo.InvariantCulture) + "mm</MarginTop> <MarginLeft>" + margemEsquerda.ToString(CultureInfo.InvariantCulture) + "mm</MarginLeft></DeviceInfo>";
 
             // The rendering warnings and output details are discarded. Only the PDF bytes are
             // returned.
-            bytes = reportViewer.LocalReport.Render("PDF", formato, out mimeType, out encoding, out filenameExtension, out streamids, out warnings);
+            byte[] bytes = reportViewer.LocalReport.Render("PDF", formato, out mimeType, out encoding, out filenameExtension, out streamids, out warnings);
             reportViewer.Dispose();
 
             return bytes;
